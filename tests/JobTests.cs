@@ -246,7 +246,9 @@ public class JobTests : SceneTest {
         Run(0.5f);
         Assert.Empty(All<footboard_unstable>());
         Assert.Contains(All<FootboardControler>(), f => f._Type == 2 && f.transform.position.x == 1.5f);
-        Run(5);
+        Run(1);
+        Assert.Single(All<LineControler>(), l => !l._IsMove);
+        Run(4);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Power_Line"));
     }
 

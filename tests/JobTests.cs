@@ -150,13 +150,14 @@ public class JobTests : SceneTest {
 
     [Fact]
     public void Job08_Items() {
-        FoodManager first = All<FoodManager>().Single();
-        Bounds view = Helper.OrthographicBounds(Camera.main);
-        Assert.InRange(first.transform.position.y, view.min.y + 1, view.max.y - 1);
         All<InitFood>().Single()._TimeMax = 1;
         NoDrops();
         StartRun();
         Run(1.1f);
+        FoodManager first = All<FoodManager>().Single(f => f.transform.parent == null);
+        Bounds view = Helper.OrthographicBounds(Camera.main);
+        Assert.InRange(first.transform.position.y, view.min.y + 1, view.max.y - 1);
+        Run(1);
         Assert.True(first == null);
         Assert.Single(All<FoodManager>(), f => f.transform.parent == null);
 
@@ -340,9 +341,9 @@ public class JobTests : SceneTest {
         Assert.False(Shown(7));
         Assert.False(Shown(5));
 
+        Game.btnPause();
         Input.PressKey(KeyCode.Escape);
         Frame();
-        Assert.Equal(0, Time.timeScale);
         UI.btnYes();
         Assert.Equal(new[] { true, false, false, false, false, false, false, false }, scene.Panels.Select(p => p.activeSelf));
         Assert.Equal(0, Time.timeScale);
@@ -356,10 +357,9 @@ public class JobTests : SceneTest {
         Take(6);
         Take(2);
         Put(UnityEngine.Object.FindObjectOfType<InitFood>()._ListFood[0], 2, 0);
-        Game.OverGame();
-        UI.btnMenu();
-        Assert.True(Shown(0));
+        GameOverPanel();
         UI.btnReplay();
+        Assert.False(Shown(2));
         Assert.True(Shown(3));
         UI.btnGogogo();
         Assert.True(bar == null && map == null);
@@ -370,6 +370,17 @@ public class JobTests : SceneTest {
         }
         Assert.Equal(PlayerControler.Power.None, Player._Power);
         Assert.Equal(1, Time.timeScale);
+
+        GameOverPanel();
+        UI.btnMenu();
+        Assert.False(Shown(2));
+        Assert.True(Shown(0));
+    }
+
+    void GameOverPanel() {
+        Game.OverGame();
+        Run(1.1f);
+        Tap();
     }
 
     [Fact]

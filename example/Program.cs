@@ -22,7 +22,8 @@ public static class Program {
             if (played >= nextPrint) {
                 nextPrint++;
                 Console.WriteLine($"{played,5:0} s  distance {scene.Game._lbScore.text,-6}  health {scene.Player._Health}/{scene.Player._MaxHealth}"
-                    + $"  coins {scene.Game._Coin,2}  power {scene.Player._Power}");
+                    + $"  coins {scene.Game._Coin,2}  power {scene.Player._Power,-6}"
+                    + $"  platforms {UnityEngine.Object.FindObjectsOfType<FootboardControler>().Length}  items {UnityEngine.Object.FindObjectsOfType<FoodManager>().Length}");
             }
         }
         if (!scene.Panels[4].activeSelf) {

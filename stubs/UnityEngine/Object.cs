@@ -26,13 +26,9 @@ namespace UnityEngine {
             return copy;
         }
 
+        // Takes an object and its children out of the scene; null does nothing.
         public static void Destroy(Object obj) {
-            if (obj is GameObject go) {
-                go.DestroyTree();
-            } else if (obj is Component component && component.gameObject is not null) {
-                component.gameObject.components.Remove(component);
-                component.destroyed = true;
-            }
+            (obj as GameObject)?.DestroyTree();
         }
 
         public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();

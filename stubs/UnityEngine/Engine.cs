@@ -23,7 +23,9 @@ namespace UnityEngine {
 
         // Empties the scene and sets time, input and the phone back as they start.
         public static void Reset() {
-            objects.ToArray().ToList().ForEach(o => o.DestroyTree());
+            foreach (GameObject o in objects.ToArray()) {
+                o.DestroyTree();
+            }
             contacts.Clear();
             Time.timeScale = 1;
             Input.acceleration = new Vector3();

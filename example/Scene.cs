@@ -197,8 +197,8 @@ public class Scene {
         player.AddComponent<Rigidbody2D>();
         Box(player, 0.5f, 0.6f, false);
 
-        // Backgrounds: two tiles that loop at Nood_Bg_Last, a unit above the view's top when a tile
-        // has left it.
+        // Backgrounds: two tiles that loop at Nood_Bg_Last, placed where a tile that has left the
+        // view's top touches it.
         Sprite[] backgrounds = { new Sprite("bg_0"), new Sprite("bg_1"), new Sprite("bg_2") };
         for (int i = 0; i < 2; i++) {
             GameObject tile = Make("Bg_Last" + i, 0, 0);

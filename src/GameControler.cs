@@ -345,6 +345,8 @@ public class GameControler : MonoBehaviour {
         _player._ScrollbarHealth.size = _player._Health / (float)_player._MaxHealth;
         //power
         _player._Power = PlayerControler.Power.None;
+        _player.gameObject.GetComponent<Rigidbody2D>().isKinematic = false;
+        _player.BackgroundSpeedDefault();
 
 
         _ShowHint = false;

@@ -52,6 +52,7 @@ public class PlayerControler : MonoBehaviour {
 
     Coroutine _FootRoutine;
     Coroutine _ShineRoutine;
+    Coroutine _SaiyanRoutine;
 
 
 
@@ -289,6 +290,11 @@ public class PlayerControler : MonoBehaviour {
         GameObject temp = (GameObject)Instantiate(_ListPower[index], transform.position, Quaternion.identity);
         temp.transform.SetParent(transform);
 
+        // The hint has no timer, so the power panel and bar stay with the timed powers.
+        if (index == 3) {
+            return;
+        }
+
         //show pannel power
         UIManager _UIManager = FindObjectOfType<UIManager>();
         _UIManager.ShowPannelPower();
@@ -420,6 +426,9 @@ public class PlayerControler : MonoBehaviour {
     public void Power_Saiyan() {
         _Game_Sound.PlayPower_On(true);
 
+        if (_SaiyanRoutine != null) {
+            StopCoroutine(_SaiyanRoutine);
+        }
         if (_Power != Power.None) {
             Destroy(GameObject.FindGameObjectWithTag("Power"));
         }
@@ -446,7 +455,7 @@ public class PlayerControler : MonoBehaviour {
         }
 
 
-        StartCoroutine(waitDestroyPowerSaiyan(10));
+        _SaiyanRoutine = StartCoroutine(waitDestroyPowerSaiyan(10));
     }
 
     //btn food - red
@@ -483,7 +492,7 @@ public class PlayerControler : MonoBehaviour {
     /// <summary>
     /// Normal speeds: 2 for the front layer, 1.5 for each back layer.
     /// </summary>
-    void BackgroundSpeedDefault() {
+    public void BackgroundSpeedDefault() {
         Bg_FontControler _bg_fontControler = FindObjectOfType<Bg_FontControler>();
         _bg_fontControler._Speed = 2;
 

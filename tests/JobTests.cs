@@ -226,6 +226,16 @@ public class JobTests : SceneTest {
         Assert.Equal(2, scene.BgFont._Speed);
         Assert.All(All<Bg_LastControler>(), b => Assert.Equal(1.5f, b._Speed));
         Assert.False(Player.GetComponent<Rigidbody2D>().isKinematic);
+
+        // Super mode taken again before the first one's 10 s are up keeps its own full 10 s.
+        Take(6);
+        Tap();
+        Run(5);
+        Take(2);
+        Take(6);
+        Tap();
+        Run(6);
+        Assert.Equal(PlayerControler.Power.Saiyan, Player._Power);
     }
 
     [Fact]
@@ -375,6 +385,16 @@ public class JobTests : SceneTest {
         UI.btnMenu();
         Assert.False(Shown(2));
         Assert.True(Shown(0));
+
+        // A run that ended in super mode leaves the next one with gravity and normal speeds.
+        StartRun();
+        Take(6);
+        Tap();
+        GameOverPanel();
+        UI.btnReplay();
+        UI.btnGogogo();
+        Assert.False(Player.GetComponent<Rigidbody2D>().isKinematic);
+        Assert.Equal(2, scene.BgFont._Speed);
     }
 
     void GameOverPanel() {

@@ -21,7 +21,7 @@ public class AniEvent : MonoBehaviour {
 		_btnTapToContinues.SetActive(true);
 		// Looked up on every call. The assignment below throws if no GameControler is in the
 		// scene.
-		GameControler _GameControler = GameObject.FindObjectOfType<GameControler>() as GameControler;
+		GameControler _GameControler = GameObject.FindObjectOfType<GameControler>();
 		
 		_GameControler._OverGame=true;
 		

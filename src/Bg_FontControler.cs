@@ -42,12 +42,12 @@ public class Bg_FontControler : MonoBehaviour {
 		if(isStart){
 			
 			// Start platforms sit one extra unit lower and never get items or coins.
-			GameObject _controler = Instantiate(_ListFootboard[_i],new Vector3(_x,_y-1,0),Quaternion.identity)as GameObject;
+			GameObject _controler = Instantiate(_ListFootboard[_i],new Vector3(_x,_y-1,0),Quaternion.identity);
 			_controler.transform.parent=this.gameObject.transform;
 			
 		}else{
 			
-			GameObject _controler = Instantiate(_ListFootboard[_i],new Vector3(_x,_y,0),Quaternion.identity)as GameObject;
+			GameObject _controler = Instantiate(_ListFootboard[_i],new Vector3(_x,_y,0),Quaternion.identity);
 			
 			int _randomEle = Random.Range(0,3);
 			FootboardControler _FootboardControler = _controler.GetComponent<FootboardControler>();
@@ -60,7 +60,7 @@ public class Bg_FontControler : MonoBehaviour {
 				
 				// Keeps the item at least 0.1 inside each platform edge.
 				float _x2 = Random.Range(_controler.transform.position.x - _size.x/2+0.1f,_controler.transform.position.x + _size.x/2-0.1f);
-				GameObject _contro2 = Instantiate(_ListEle[_j],new Vector3(_x2,_y+0.5f,0),Quaternion.identity)as GameObject;
+				GameObject _contro2 = Instantiate(_ListEle[_j],new Vector3(_x2,_y+0.5f,0),Quaternion.identity);
 				_contro2.transform.SetParent(_controler.transform);
 				
 			}
@@ -78,21 +78,21 @@ public class Bg_FontControler : MonoBehaviour {
 				
 				//Controller coin
 				if(_random1==1){
-					GameObject _controler1 = Instantiate(_Coin,new Vector3(_x-0.5f,_y+0.3f,0),Quaternion.identity)as GameObject;
+					GameObject _controler1 = Instantiate(_Coin,new Vector3(_x-0.5f,_y+0.3f,0),Quaternion.identity);
 					_controler1.gameObject.tag="Coin";
 					_controler1.transform.SetParent(this.gameObject.transform);
 				}
 				
 				
 				if(_random2==1){
-					GameObject _controler2 = Instantiate(_Coin,new Vector3(_x,_y+0.3f+(0.2f*_random4),0),Quaternion.identity)as GameObject;
+					GameObject _controler2 = Instantiate(_Coin,new Vector3(_x,_y+0.3f+(0.2f*_random4),0),Quaternion.identity);
 					_controler2.gameObject.tag="Coin";
 					_controler2.transform.SetParent(this.gameObject.transform);
 				}
 				
 				
 				if(_random3==1){
-					GameObject _controler3 = Instantiate(_Coin,new Vector3(_x+0.5f,_y+0.3f,0),Quaternion.identity)as GameObject;
+					GameObject _controler3 = Instantiate(_Coin,new Vector3(_x+0.5f,_y+0.3f,0),Quaternion.identity);
 					_controler3.gameObject.tag="Coin";
 					_controler3.transform.SetParent(this.gameObject.transform);
 				}
@@ -108,7 +108,7 @@ public class Bg_FontControler : MonoBehaviour {
 	
 	public void InitFootboardByIndex(int index, Vector3 pos){
 		
-		GameObject _controler = Instantiate(_ListFootboard[index],pos,Quaternion.identity)as GameObject;
+		GameObject _controler = Instantiate(_ListFootboard[index],pos,Quaternion.identity);
 		_controler.transform.parent=this.gameObject.transform;
 		
 	}

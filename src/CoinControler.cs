@@ -9,8 +9,8 @@ public class CoinControler : MonoBehaviour {
 	void Start () {
 		
 		// Each lookup gives null if that controller is absent from the scene.
-		_GameControler = GameObject.FindObjectOfType<GameControler>() as GameControler;
-		_PlayerControler = GameObject.FindObjectOfType<PlayerControler>() as PlayerControler;
+		_GameControler = GameObject.FindObjectOfType<GameControler>();
+		_PlayerControler = GameObject.FindObjectOfType<PlayerControler>();
 		
 	}
 	

@@ -46,11 +46,11 @@ public class DropControler : MonoBehaviour {
 				_Player_Sound.PlayHurt(true);
 				// The bar shows the health fraction: 2 of 5 gives 0.4. Casting to float avoids
 				// integer division to 0.
-				_Player._ScrollbarHealth.size=(float)_Player._Health/(float)_Player._MaxHealth;
+				_Player._ScrollbarHealth.size=_Player._Health/(float)_Player._MaxHealth;
 			}
 			
-			GameObject _explo = Instantiate(_Explosion, this.transform.position, Quaternion.identity)as GameObject;
-			Bg_FontControler _Bg_Font = GameObject.FindObjectOfType<Bg_FontControler>() as Bg_FontControler;
+			GameObject _explo = Instantiate(_Explosion, this.transform.position, Quaternion.identity);
+			Bg_FontControler _Bg_Font = GameObject.FindObjectOfType<Bg_FontControler>();
 			// Parented to the platform layer so the explosion scrolls with it.
 			_explo.transform.SetParent(_Bg_Font.gameObject.transform);
 			GameObject.Destroy(this.gameObject);
@@ -62,8 +62,8 @@ public class DropControler : MonoBehaviour {
 		if(other.gameObject.tag=="Power_Line"){
 			
 			
-			GameObject _explo = Instantiate(_Explosion, this.transform.position, Quaternion.identity)as GameObject;
-			Bg_FontControler _Bg_Font = GameObject.FindObjectOfType<Bg_FontControler>() as Bg_FontControler;
+			GameObject _explo = Instantiate(_Explosion, this.transform.position, Quaternion.identity);
+			Bg_FontControler _Bg_Font = GameObject.FindObjectOfType<Bg_FontControler>();
 			_explo.transform.SetParent(_Bg_Font.gameObject.transform);
 			GameObject.Destroy(this.gameObject);
 			

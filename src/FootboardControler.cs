@@ -9,7 +9,7 @@ public class FootboardControler : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		_PlayerControler = GameObject.FindObjectOfType<PlayerControler>() as PlayerControler;
+		_PlayerControler = GameObject.FindObjectOfType<PlayerControler>();
 		
 	}
 	

@@ -172,7 +172,7 @@ public class GameControler : MonoBehaviour {
     public void InitPowerLine() {
         _Game_Sound.PlayPower_On(true);
         //1
-        GameObject temp = (GameObject)Instantiate(_PowerLine, new Vector3(-0.4f,
+        GameObject temp = Instantiate(_PowerLine, new Vector3(-0.4f,
             _PlayerControler.gameObject.transform.position.y + 0.5f, 0f),
             Quaternion.identity);
         LineControler line = temp.GetComponent<LineControler>();
@@ -180,7 +180,7 @@ public class GameControler : MonoBehaviour {
         line._MoveUp = true;
 
         //2 
-        GameObject Powerline2 = (GameObject)Instantiate(_PowerLine, new Vector3(-0.4f,
+        GameObject Powerline2 = Instantiate(_PowerLine, new Vector3(-0.4f,
            _PlayerControler.gameObject.transform.position.y, 0f),
            Quaternion.identity);
         LineControler line2 = Powerline2.GetComponent<LineControler>();
@@ -332,7 +332,7 @@ public class GameControler : MonoBehaviour {
         // Drop the old map and spike bar before creating new ones, so only one of each exists.
         Destroy(GameObject.FindGameObjectWithTag("Map"));
 
-        _top_bar = (GameObject)Instantiate(_Top_bar, new Vector3(0, 5.2f, 0), Quaternion.identity);
+        _top_bar = Instantiate(_Top_bar, new Vector3(0, 5.2f, 0), Quaternion.identity);
 
         Instantiate(_Map, new Vector3(0, 0, 0), Quaternion.identity);
         

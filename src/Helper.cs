@@ -9,7 +9,7 @@ public class Helper {
     /// orthographicSize high and that height times the screen's width / height wide.
     /// </summary>
     public static Bounds OrthographicBounds(Camera camera) {
-        float screenAspect = (float)Screen.width / (float)Screen.height;
+        float screenAspect = Screen.width / (float)Screen.height;
         float cameraHeight = camera.orthographicSize * 2;
         return new Bounds(camera.transform.position, new Vector3(cameraHeight * screenAspect, cameraHeight, 0));
     }

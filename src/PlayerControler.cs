@@ -287,7 +287,7 @@ public class PlayerControler : MonoBehaviour {
     }
 
     void ShowPower(int index) {
-        GameObject temp = (GameObject)Instantiate(_ListPower[index], transform.position, Quaternion.identity);
+        GameObject temp = Instantiate(_ListPower[index], transform.position, Quaternion.identity);
         temp.transform.SetParent(transform);
 
         // The hint has no timer, so the power panel and bar stay with the timed powers.

@@ -40,7 +40,7 @@ public class DropInitControler : MonoBehaviour {
 				float _randomX = Random.Range(bounds.min.x+0.5f, bounds.max.x-0.5f);
 				float _y = bounds.max.y;
 				
-				GameObject _controllerDrop = Instantiate(_ListDrop[_i],new Vector3(_randomX,_y,0),Quaternion.identity);
+				Instantiate(_ListDrop[_i],new Vector3(_randomX,_y,0),Quaternion.identity);
 				
 				_TimeCount=0;
 				_Random=true;

@@ -339,8 +339,8 @@ public class PlayerControler : MonoBehaviour {
 
         // The check skips the ending if another power took over during the wait.
         if (_Power == Power.Foot) {
-            UIManager UIManager = FindObjectOfType<UIManager>();
-            UIManager.HidePannelPower();
+            UIManager _UIManager = FindObjectOfType<UIManager>();
+            _UIManager.HidePannelPower();
 
             _Game_Sound.PlayPower_Off(true);
 
@@ -381,8 +381,8 @@ public class PlayerControler : MonoBehaviour {
         yield return new WaitForSeconds(seconds);
 
         if (_Power == Power.Shine) {
-            UIManager UIManager = FindObjectOfType<UIManager>();
-            UIManager.HidePannelPower();
+            UIManager _UIManager = FindObjectOfType<UIManager>();
+            _UIManager.HidePannelPower();
 
             _Game_Sound.PlayPower_Off(true);
 
@@ -472,8 +472,8 @@ public class PlayerControler : MonoBehaviour {
         yield return new WaitForSeconds(seconds);
 
         if (_Power == Power.Saiyan) {
-            UIManager UIManager = FindObjectOfType<UIManager>();
-            UIManager.HidePannelPower();
+            UIManager _UIManager = FindObjectOfType<UIManager>();
+            _UIManager.HidePannelPower();
 
             _Game_Sound.PlayPower_Off(true);
 

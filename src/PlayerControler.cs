@@ -45,7 +45,7 @@ public class PlayerControler : MonoBehaviour {
     }
     public Power _Power;
 
-    GameObject _other;
+    GameObject _Footboard;
 
     SoundPlayerControler _Player_Sound;
     SoundControler _Game_Sound;
@@ -91,14 +91,14 @@ public class PlayerControler : MonoBehaviour {
 
         //Check test
         if (_IsIdle) {
-            if (_other != null) {
-                FootboardControler _Footboard = _other.GetComponent<FootboardControler>();
+            if (_Footboard != null) {
+                FootboardControler _FootboardControler = _Footboard.GetComponent<FootboardControler>();
                 // Kind 0 and 1 platforms carry the player left or right at 1 unit per second while
                 // standing on them.
-                if (_Footboard._Type == 0) {//move left
+                if (_FootboardControler._Type == 0) {//move left
                     gameObject.transform.Translate(Vector3.left * 1f * Time.deltaTime);
                 }
-                if (_Footboard._Type == 1) {//move right
+                if (_FootboardControler._Type == 1) {//move right
                     gameObject.transform.Translate(Vector3.right * 1f * Time.deltaTime);
                 }
             }
@@ -179,7 +179,7 @@ public class PlayerControler : MonoBehaviour {
                 }
             }
 
-            _other = other.gameObject;
+            _Footboard = other.gameObject;
             ani.Play("Player_Idle");
         }
         //Top_Bar

@@ -12,7 +12,7 @@ public class InitFood : MonoBehaviour {
     public float _TimeMax = 10f;
 
 
-    bool _INit = true;
+    bool _Init = true;
 
 
     // Use this for initialization
@@ -22,8 +22,8 @@ public class InitFood : MonoBehaviour {
 
     // Update is called once per frame
     void Update() {
-        if (_INit) {
-            _INit = false;
+        if (_Init) {
+            _Init = false;
 
             //hủy thức ăn cũ
             GameObject[] food = GameObject.FindGameObjectsWithTag("Food");
@@ -33,7 +33,7 @@ public class InitFood : MonoBehaviour {
             }
 
             //Random ra thức ăn
-            int indextFood = Random.Range(0, _ListFood.Length);
+            int indexFood = Random.Range(0, _ListFood.Length);
 
 
             Bounds bounds = Helper.OrthographicBounds(Camera.main);
@@ -44,12 +44,12 @@ public class InitFood : MonoBehaviour {
             float r_Y = Random.Range(bounds.min.y + 1, bounds.max.y - 1);
 
 
-            Instantiate(_ListFood[indextFood], new Vector3(r_X, r_Y, 0), Quaternion.identity);
+            Instantiate(_ListFood[indexFood], new Vector3(r_X, r_Y, 0), Quaternion.identity);
 
         } else {
             _TimeCount += Time.deltaTime;
             if (_TimeCount > _TimeMax) {
-                _INit = true;
+                _Init = true;
                 _TimeCount = 0;
             }
 

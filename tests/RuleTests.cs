@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The rules and branches that the jobs rest on, related cases grouped.
+// The rules and branches that the play tests rest on, related cases grouped.
 public class StartAndFileRules : SceneTest {
     [Fact]
     public void GogogoDuringARunIsIgnored() {

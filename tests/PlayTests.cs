@@ -2,10 +2,10 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// One short test for each job of shared/jobs.md, through the example's scene.
-public class JobTests : SceneTest {
+// One short test for each thing the game does, through the example's scene.
+public class PlayTests : SceneTest {
     [Fact]
-    public void Job01_MenuAndStartOfARun() {
+    public void MenuAndStartOfARun() {
         UI.btnStartGame();
         Assert.False(Shown(0));
         Assert.True(Shown(3));
@@ -24,7 +24,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job02_Settings() {
+    public void Settings() {
         UI.btnSetting();
         Assert.True(Shown(1));
         UI.btnSound();
@@ -48,7 +48,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job03_DistanceAndSceneChange() {
+    public void DistanceAndSceneChange() {
         StartRun();
         Run(1.1f);
         Assert.Equal(2, Game._Score);
@@ -65,7 +65,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job04_Steering() {
+    public void Steering() {
         StartRun();
         Frame();
         Input.acceleration = new Vector3(0.5f, 0, 0);
@@ -99,7 +99,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job05_EndlessPlatforms() {
+    public void EndlessPlatforms() {
         NoDrops();
         StartRun();
         FootboardControler first = All<FootboardControler>().Single(f => f._IsStart);
@@ -119,7 +119,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job06_PlatformKinds() {
+    public void PlatformKinds() {
         NoDrops();
         StartRun();
         scene.BgFont.InitFootboardByIndex(0, new Vector3(0, 1, 0));
@@ -134,7 +134,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job07_Coins() {
+    public void Coins() {
         StartRun();
         Game._Coin = 7;
         GameObject coin = Put(scene.BgFont._Coin, 0, -3);
@@ -149,7 +149,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job08_Items() {
+    public void Items() {
         All<InitFood>().Single()._TimeMax = 1;
         NoDrops();
         StartRun();
@@ -176,7 +176,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job09_TimedPowers() {
+    public void TimedPowers() {
         NoDrops();
         StartRun();
         Take(1);
@@ -199,7 +199,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job10_HintAndSuperMode() {
+    public void HintAndSuperMode() {
         NoDrops();
         StartRun();
         Take(6);
@@ -239,7 +239,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job11_PowerLines() {
+    public void PowerLines() {
         GameObject dropPrefab = NoDrops();
         StartRun();
         Take(3);
@@ -264,7 +264,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job12_FallingDrops() {
+    public void FallingDrops() {
         StartRun();
         GameObject dropPrefab = All<DropInitControler>().Single()._ListDrop[0];
         for (int i = 0; i < 260 && All<DropControler>().Length == 0; i++) {
@@ -292,7 +292,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job13_DamageAndGameOver() {
+    public void DamageAndGameOver() {
         NoDrops();
         StartRun();
         Run(1.1f);
@@ -321,7 +321,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job14_Pause() {
+    public void Pause() {
         StartRun();
         Game.btnPause();
         Assert.Equal(0, Time.timeScale);
@@ -339,7 +339,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job15_BackKey() {
+    public void BackKey() {
         StartRun();
         Game.btnPause();
         Input.PressKey(KeyCode.Escape);
@@ -360,7 +360,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job16_AfterARun() {
+    public void AfterARun() {
         StartRun();
         GameObject bar = Game._top_bar, map = GameObject.FindGameObjectWithTag("Map");
         Take(3);
@@ -404,7 +404,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job17_StoreAndExit() {
+    public void StoreAndExit() {
         UI.btnRateGame();
         Assert.Equal("https://play.google.com/store/apps/developer?id=Sample_Games&hl=en", Application.OpenedURL);
         Application.OpenedURL = null;
@@ -415,7 +415,7 @@ public class JobTests : SceneTest {
     }
 
     [Fact]
-    public void Job18_Effects() {
+    public void Effects() {
         NoDrops();
         StartRun();
         GameObject fade = Put(Game._BgChange, 0, 0);
